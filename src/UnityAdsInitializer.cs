@@ -15,5 +15,10 @@ public class UnityAdsInitializer : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+#if UNITY_IOS
+        Advertisement.Initialize(iosGameId, testMode);
+#else
+        Advertisement.Initialize(androidGameId, testMode);
+#endif
     }
 }
