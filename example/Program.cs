@@ -1,8 +1,7 @@
 using System;
+using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using GameObject = UnityEngine.GameObject;
-using AudioSource = UnityEngine.AudioSource;
 
 /// <summary>
 /// Starts the start scene, then for each typed line "object method [number]" sends that method to
@@ -14,7 +13,7 @@ class Program
     static void Main()
     {
         bool quit = false;
-        UnityEngine.Application.quitting += () => quit = true;
+        Application.quitting += () => quit = true;
         StaticData.Init();
         StartScene scene = new StartScene();
         scene.Start();
@@ -43,7 +42,7 @@ class Program
             Print(scene);
         }
         if (!quit)
-            UnityEngine.Application.Quit();
+            Application.Quit();
     }
 
     static void Print(StartScene scene)
