@@ -21,7 +21,7 @@ class Program
         Print(scene);
 
         string line;
-        while (!quit && (line = Console.ReadLine()) != null)
+        while ((line = Console.ReadLine()) != null)
         {
             string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0)
