@@ -104,6 +104,8 @@ public class ShopScript : MonoBehaviour {
         StaticData.AddingSpinnerCost += 10;
 
             StaticData.UnlockSpinner(spinnerToBuy);
+        spinnerToBuy = -1;
+        buySpinnerButton.SetActive(false);
         SetSpinners();
     }
     public void BuyBackground()
@@ -121,6 +123,8 @@ public class ShopScript : MonoBehaviour {
         StaticData.Coins -= 125;
 
         StaticData.UnlockBackgoround(backgroundToBuy);
+        backgroundToBuy = -1;
+        buyBackgroundButton.SetActive(false);
         SetBackgrounds();
     }
     public void OnBackgroundChoose(int index)

@@ -212,6 +212,10 @@ public class SceneTests
         Assert.True(StaticData.isSpinerUnlocked(3));
         Assert.False(Find("Locker3").activeSelf);
         Assert.Equal(10, StaticData.AddingSpinnerCost);
+
+        Assert.False(Find("BuySpinnerButton").activeSelf);
+        Press("ShopPanel", "BuySpinner");
+        Assert.Equal(600, StaticData.Coins);
     }
 
     [Fact]
@@ -237,6 +241,10 @@ public class SceneTests
         Press("ShopPanel", "BuyBackground");
         Assert.Equal(75, StaticData.Coins);
         Assert.False(Find("BackgroundLocker1").activeSelf);
+        Assert.False(Find("BuyBackgroundButton").activeSelf);
+        Press("ShopPanel", "BuyBackground");
+        Assert.Equal(75, StaticData.Coins);
+        Assert.False(Find("AddCoinsPanel").activeSelf);
 
         Press("ShopPanel", "OnBackgroundChoose", 1);
         Assert.False(Find("BuyBackgroundButton").activeSelf);
