@@ -111,6 +111,13 @@ public class StartScene
             found.SendMessage("Start");
     }
 
+    /// <summary>The engine's part as the scene unloads: OnDestroy on every object.</summary>
+    public void Destroy()
+    {
+        foreach (GameObject found in objects)
+            found.SendMessage("OnDestroy");
+    }
+
     /// <summary>The engine's part in one frame: Update on the active objects.</summary>
     public void Update()
     {

@@ -53,15 +53,14 @@ public class ADSComponent1 : MonoBehaviour
             interstitial.Show();
     }
     /// <summary>
-    /// Unless the video has loaded, nothing is shown and onRewardGetted is not raised.
+    /// Unless the video has loaded, nothing is shown. onRewardGetted is raised only when the video
+    /// pays its reward (RewardBasedVideo_OnAdRewarded).
     /// </summary>
     public void ShowRewardInterstitial()
     {
         if (rewardBasedVideo.IsLoaded())
         {
             rewardBasedVideo.Show();
-            if (onRewardGetted != null)
-                onRewardGetted();
         }
     }
     private void RequestBanner()
@@ -106,7 +105,7 @@ public class ADSComponent1 : MonoBehaviour
     {
         string adUnitId = "YOUR_REWARDED_AD_UNIT_ID";
         // RewardBasedVideoAd.Instance is one object shared through the SDK, so each run of this
-        // method adds another OnAdRewarded handler to it.
+        // method adds another OnAdRewarded handler to it; OnDestroy removes it.
         this.rewardBasedVideo = RewardBasedVideoAd.Instance;
 
        
@@ -120,7 +119,7 @@ public class ADSComponent1 : MonoBehaviour
     }
 
     /// <summary>
-    /// Only logs the reward. Coins are granted by listeners of onRewardGetted.
+    /// Logs the reward and raises onRewardGetted, whose listeners grant the coins.
     /// </summary>
     private void RewardBasedVideo_OnAdRewarded(object sender, Reward e)
     {
@@ -128,6 +127,13 @@ public class ADSComponent1 : MonoBehaviour
         if(debugText!=null)
         debugText.text = "Reward getted from sender: " + sender + " with reward "+e.Amount +" of type "+e.Type;
         UnityEngine.Debug.Log("Reward getted from sender: " + sender + " with reward " + e.Amount + " of type " + e.Type);
+        if (onRewardGetted != null)
+            onRewardGetted();
+    }
+
+    void OnDestroy()
+    {
+        RewardBasedVideoAd.Instance.OnAdRewarded -= RewardBasedVideo_OnAdRewarded;
     }
 
     #region Banner callback handlers

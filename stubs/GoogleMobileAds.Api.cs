@@ -1,5 +1,6 @@
 // Stand-in for Google Mobile Ads (GoogleMobileAds.Api), which cannot be had here: there is no
-// network, so an ad loads at once, and the viewer closes an interstitial as soon as it shows.
+// network, so an ad loads at once, and the viewer closes an interstitial as soon as it shows and
+// watches a rewarded video to the end unless a test has set otherwise.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -117,6 +118,8 @@ namespace GoogleMobileAds.Api
         public static readonly RewardBasedVideoAd Instance = new RewardBasedVideoAd();
 
         public event EventHandler<Reward> OnAdRewarded;
+        /// <summary>Whether the viewer watches the next video to the end; a test may clear it.</summary>
+        public bool viewerWatches = true;
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
@@ -127,7 +130,7 @@ namespace GoogleMobileAds.Api
         public void Show()
         {
             UnityEngine.Debug.Log("Rewarded video " + adUnitId + " shown");
-            if (OnAdRewarded != null)
+            if (viewerWatches && OnAdRewarded != null)
                 OnAdRewarded(this, new Reward { Type = "coins", Amount = 500 });
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.EventSystems;
@@ -10,9 +11,9 @@ using Xunit;
 
 /// <summary>
 /// Each test starts from empty PlayerPrefs and a started start scene, built by the start's own
-/// scene class, and presses its buttons as the start does.
+/// scene class, and presses its buttons as the start does; each scene is destroyed when done with.
 /// </summary>
-public class SceneTests
+public class SceneTests : IDisposable
 {
     StartScene scene;
 
@@ -20,8 +21,14 @@ public class SceneTests
     {
         PlayerPrefs.DeleteAll();
         Advertisement.viewerResult = ShowResult.Finished;
+        RewardBasedVideoAd.Instance.viewerWatches = true;
         scene = new StartScene();
         scene.Start();
+    }
+
+    public void Dispose()
+    {
+        scene.Destroy();
     }
 
     GameObject Find(string name)
@@ -109,9 +116,15 @@ public class SceneTests
     }
 
     [Fact]
-    public void GoogleRewardedVideoPaysFiveHundred()
+    public void GoogleRewardedVideoPaysOnlyAWatchedVideo()
     {
         Find("RewardPanel").SetActive(true);
+        RewardBasedVideoAd.Instance.viewerWatches = false;
+        Press("Ads", "ShowRewardInterstitial");
+        Assert.Equal(0, StaticData.Coins);
+        Assert.True(Find("RewardPanel").activeSelf);
+
+        RewardBasedVideoAd.Instance.viewerWatches = true;
         Press("Ads", "ShowRewardInterstitial");
         Assert.Equal(500, StaticData.Coins);
         Assert.False(Find("RewardPanel").activeSelf);
@@ -176,6 +189,7 @@ public class SceneTests
 
         StaticData.UnlockSpinner(2);
         StaticData.ChoosedSpinner = 2;
+        scene.Destroy();
         scene = new StartScene();
         scene.Start();
         Assert.Equal("350", Get<Text>("SpinnerCost").text);
@@ -322,7 +336,8 @@ public class SceneTests
         CultureInfo.CurrentUICulture = new CultureInfo(culture);
         try
         {
-            scene.Start();
+            Find("Title").SendMessage("Start");
+            Find("Logo").SendMessage("Start");
             Assert.Equal(title, Get<Text>("Title").text);
             Assert.Equal(logo, Get<Image>("Logo").sprite.name);
             Assert.Equal(culture == "ru-RU", StaticData.isRussian());
@@ -355,7 +370,9 @@ public class SceneTests
     [Fact]
     public void AdsStartByRequestingABannerAnInterstitialAndAVideo()
     {
-        string log = Log(() => new StartScene().Find("Ads").SendMessage("Start"));
+        StartScene fresh = new StartScene();
+        string log = Log(() => fresh.Find("Ads").SendMessage("Start"));
+        fresh.Destroy();
         Assert.Contains("Banner at Bottom", log);
         Assert.Contains("Banner request has successfully loaded", log);
         Assert.Contains("Interstitial is loaded successfully", log);
@@ -375,6 +392,7 @@ public class SceneTests
     public void NoUnityVideoShowsBeforeUnityAdsStarts()
     {
         Advertisement.isInitialized = false;
+        scene.Destroy();
         scene = new StartScene();
         Press("StartScene", "Start");
         Press("StartScene", "WatchBigReward");
