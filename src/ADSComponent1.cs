@@ -3,7 +3,7 @@ using GoogleMobileAds.Api;
 using UnityEngine.UI;
 /// <summary>
 /// Wraps the banner, interstitial and rewarded video ads. The first instance to run Start becomes
-/// the shared Instance.
+/// the shared Instance; asked for before that, Instance adds one to a new GameObject.
 /// </summary>
 public class ADSComponent1 : MonoBehaviour
 {
@@ -23,7 +23,7 @@ public class ADSComponent1 : MonoBehaviour
         {
             if (instance == null)
             {
-                new ADSComponent1();
+                instance = new GameObject("ADSComponent1").AddComponent<ADSComponent1>();
             }
             return instance;
 

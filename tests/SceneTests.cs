@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -370,6 +371,9 @@ public class SceneTests : IDisposable
     [Fact]
     public void AdsStartByRequestingABannerAnInterstitialAndAVideo()
     {
+        typeof(ADSComponent1).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        Assert.NotNull(ADSComponent1.Instance);
+
         StartScene fresh = new StartScene();
         string log = Log(() => fresh.Find("Ads").SendMessage("Start"));
         fresh.Destroy();
