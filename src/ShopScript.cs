@@ -68,7 +68,7 @@ public class ShopScript : MonoBehaviour {
         else
         {
             buySpinnerButton.SetActive(true);
-            // spinnerToBuy changes only when a locked spinner is picked.
+            // Here spinnerToBuy changes only when a locked spinner is picked; BuySpinner clears it.
             spinnerToBuy = index;
         }
 
