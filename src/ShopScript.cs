@@ -74,14 +74,14 @@ public class ShopScript : MonoBehaviour {
 
         SetSpinners();
 
-        int msspeed, grease, spinTime;
+        int maxSpeed, grease, spinTime;
         // For a spinner never read before, this stores random stats, so just viewing the spinner
         // fixes them.
-        StaticData.GetSpinnerParameters(index, out msspeed, out grease, out spinTime);
+        StaticData.GetSpinnerParameters(index, out maxSpeed, out grease, out spinTime);
 
-        spinSpeedText.text =  (msspeed).ToString()+"/s";
-        greaseText.text = (grease).ToString();
-        rotationtimeText.text = (spinTime).ToString() + " s";
+        spinSpeedText.text =  maxSpeed.ToString()+"/s";
+        greaseText.text = grease.ToString();
+        rotationtimeText.text = spinTime.ToString() + " s";
     }
 
     /// <summary>
